@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A game started as the start program starts it, played through the same actions.</summary>
+public class Play
+{
+    public readonly StringWriter Out = new StringWriter();
+    readonly Program game;
+
+    /// <summary>Each array in tasks replaces the task codes of the queued customer of that index.</summary>
+    public Play(int level = 1, bool machines = false, int seed = 1, params int[][] tasks)
+    {
+        PlayerPrefs.DeleteAll();
+        game = Program.Start(level, seed, machines, Out);
+        for (int i = 0; i < tasks.Length; i++)
+        {
+            GameManager.AllCustomersTasks[i] = tasks[i].ToList();
+            GameManager.individualTasks[i] = tasks[i].Length - 1;
+        }
+    }
+
+    public Play Do(params string[] lines)
+    {
+        foreach (string line in lines) game.Do(line);
+        return this;
+    }
+
+    public static GameObject O(string name) => Engine.Objects.FirstOrDefault(o => Program.Name(o) == name) ?? GameObject.Find(name);
+    public static string Text(string name) => O(name).GetComponent<Text>().text;
+    public static bool Shown(string name) => O(name).activeInHierarchy;
+    public static string Look(string name) => Program.Describe(O(name));
+
+    /// <summary>The scene name of the customer now at the counter.</summary>
+    public static string Customer => "Customer" + (GameManager.customersToServe[GameManager.customerNo] + 1);
+
+    /// <summary>Types each value on the panel and presses its Enter.</summary>
+    public Play Fields(string panel, params string[] values) => Do(values.SelectMany(v => new[] { "type " + v, "click " + panel + "/enter" }).ToArray());
+
+    /// <summary>Drags notes that add up to amount onto the drawer panel's targets, largest first.</summary>
+    public Play Pay(string panel, int amount, string target = null)
+    {
+        foreach (int note in new[] { 100, 50, 20, 10, 5, 2, 1 })
+            while (amount >= note)
+            {
+                Do($"drag {panel}/${note} {target ?? panel + "/Targets/$" + note}", "wait 1");
+                amount -= note;
+            }
+        return this;
+    }
+}
