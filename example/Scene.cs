@@ -55,7 +55,9 @@ public static class Scene
     static void Terminal(GameObject panel, Func<MonoBehaviour> script)
     {
         Txt("monitorDisplay", panel);
-        Txt("wrongText", panel).SetActive(false);
+        GameObject wrong = Txt("wrongText", panel);
+        wrong.GetComponent<Text>().text = "Wrong input";
+        wrong.SetActive(false);
         Img("promptMsg", panel, 0, 0, true);
         foreach (string n in new[] { "verifyObject", "verifyingImage", "verifiedImage", "blankImage", "dot1", "dot2", "dot3", "transBG" }) Img(n, panel);
         Btn("proceedBtn", panel, () => Call(script(), "proceedBtnClick"), false);
@@ -254,7 +256,7 @@ public static class Scene
         foreach (GameObject given in new[] { cashGiven, cashForBill })
             Set(given.GetComponent<cashCounterMachineScript>(), new Dictionary<string, object>
             {
-                ["hintTowardsCounterMachine"] = Find("hintTowardCashMachine"), ["serviceObject"] = Find("fixitBtn3"), ["customers"] = customers, ["slipMachine"] = slipMachine,
+                ["hintTowardsCounterMachine"] = Find("hintTowardCashMachine"), ["serviceObject"] = Find("fixitBtn3"), ["customers"] = customers, ["slipMachine"] = slipMachine.Reverse().ToArray(),
                 ["depositSlip"] = depositSlip, ["billSlip"] = billSlip,
             });
         Set(drawerScript, new Dictionary<string, object>

@@ -29,6 +29,7 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             GameObject copy = source.Copy(null);
+            copy.name += "(Clone)";
             copy.WakeTree();
             return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
         }

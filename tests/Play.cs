@@ -35,6 +35,10 @@ public class Play
     public static bool Shown(string name) => O(name).activeInHierarchy;
     public static string Look(string name) => Program.Describe(O(name));
 
+    public static int Slot => GameManager.customersToServe[GameManager.customerNo];
+    public static string Name => GameManager.customerNames[Slot];
+    public static string Account => GameManager.customerAccounts[Slot];
+
     /// <summary>The scene name of the customer now at the counter.</summary>
     public static string Customer => "Customer" + (GameManager.customersToServe[GameManager.customerNo] + 1);
 

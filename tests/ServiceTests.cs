@@ -16,13 +16,10 @@ public class ServiceTests
         new[] { "tBillName", "tBillAccount", "tBillPayment", "tBillCurrent", "tBillAdjustment" },
     };
 
-    static int Slot => GameManager.customersToServe[GameManager.customerNo];
-    static string Name => GameManager.customerNames[Slot];
-    static string Account => GameManager.customerAccounts[Slot];
     static float Fill(string name) => O(name).GetComponent<Image>().fillAmount;
 
     /// <summary>Hands the printed slip to the customer at the counter and checks that the task ended.</summary>
-    static void HandOver(Play p, string slip)
+    public static void HandOver(Play p, string slip)
     {
         Assert.Equal(1f, Fill(slip));
         int before = GameManager.customerNo;
@@ -33,7 +30,7 @@ public class ServiceTests
     }
 
     /// <summary>Types the deposit form as shown and proceeds; returns the amount.</summary>
-    static int Deposit(Play p)
+    public static int Deposit(Play p)
     {
         p.Do("wait 2", "drag CashObject Computer");
         Assert.Equal(Name, Text("custname"));
