@@ -84,25 +84,15 @@ public class ServiceTests
     {
         var p = new Play(tasks: new[] { 3 });
         int amount = Deposit(p);
-        p.Do("click drawer");
+        p.Do("click drawer", "drag drawerPanel/$1 drawerPanel/Targets/$2");
         Assert.Equal(amount.ToString(), Text("drawerPanel/calculatorDisp"));
-        Assert.True(Shown("dollar" + amount));
+        Assert.True(Shown("dollar" + amount) && Shown("drawerPanel/$1"));
         p.Pay("drawerPanel", amount);
         Assert.Equal("0", Text("drawerPanel/calculatorDisp"));
         Assert.False(Shown("dollar" + amount));
         p.Do("click drawerPanel/okBtn", "wait 1.5");
         Assert.False(Shown("drawerPanel"));
         HandOver(p, "DepositCashSlip");
-    }
-
-    [Fact]
-    public void DrawerNoteOnAnotherNotesTargetCountsNothing()
-    {
-        var p = new Play(tasks: new[] { 3 });
-        int amount = Deposit(p);
-        p.Do("click drawer", "drag drawerPanel/$1 drawerPanel/Targets/$2");
-        Assert.Equal(amount.ToString(), Text("drawerPanel/calculatorDisp"));
-        Assert.True(Shown("drawerPanel/$1"));
     }
 
     [Theory]
