@@ -28,7 +28,7 @@ public class CounterTests
         p.Do("wait 1");
         Assert.True(Shown("BalanceObject"));
         Assert.Equal(first, Customer);
-        ServiceTests.HandOver(Balance(p), "BalanceSlip");
+        HandOver(Balance(p), "BalanceSlip");
         Assert.Equal(second, Customer);
         p.Do("wait 2");
         Assert.Equal("(706, -19, 0)", O(first).transform.localPosition.ToString());
@@ -101,7 +101,7 @@ public class CounterTests
         var p = new Play(level: 3, machines: true, tasks: new[] { 3 });
         GameManager.randomForMachine = 0;
         GameManager.randomForDeadMachine = 2;
-        ServiceTests.Deposit(p);
+        Deposit(p);
         p.Do("drag CashGiven CashCountingMachine", "wait 1");
         Assert.True(Shown("fixitBtn3"));
         Assert.False(Shown("note1") || Shown("hintTowardCashMachine"));
@@ -110,7 +110,7 @@ public class CounterTests
         Assert.Equal("0", Text("coinsText"));
         Assert.True(Shown("note1"));
         p.Do("wait 3.5");
-        ServiceTests.HandOver(p, "DepositCashSlip");
+        HandOver(p, "DepositCashSlip");
     }
 
     [Fact]
@@ -118,7 +118,7 @@ public class CounterTests
     {
         var p = new Play(level: 3, tasks: new[] { 3 });
         GameManager.randomForMachine = 1;
-        int amount = ServiceTests.Deposit(p);
+        int amount = Deposit(p);
         p.Do("click drawer").Pay("drawerPanel", amount).Do("click drawerPanel/okBtn", "wait 2");
         Assert.Equal("slipMachineBroken", Sprite("recieptMachine"));
         Assert.Equal(0, Time.timeScale);
@@ -132,7 +132,7 @@ public class CounterTests
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("slipMachine", Sprite("recieptMachine"));
         Assert.Equal("5", Text("coinsText"));
-        ServiceTests.HandOver(p, "DepositCashSlip");
+        HandOver(p, "DepositCashSlip");
     }
 
     [Fact]

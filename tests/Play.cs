@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -55,5 +57,31 @@ public class Play
                 amount -= note;
             }
         return this;
+    }
+
+    /// <summary>Hands the printed slip to the customer at the counter and checks that the task ended.</summary>
+    public static void HandOver(Play p, string slip)
+    {
+        Assert.Equal(1f, O(slip).GetComponent<Image>().fillAmount);
+        int before = GameManager.customerNo;
+        p.Do($"drag {slip} {Customer}");
+        Assert.False(Shown(slip));
+        Assert.Equal(before + 1, GameManager.customerNo);
+        Assert.True(PlayerPrefs.GetInt("CoinsEarned") > 0);
+    }
+
+    /// <summary>Types the deposit form as shown and proceeds; returns the amount.</summary>
+    public static int Deposit(Play p)
+    {
+        p.Do("wait 2", "drag CashObject Computer");
+        Assert.Equal(Name, Text("custname"));
+        Assert.Equal(Account, Text("cashPanel/accNo"));
+        Assert.Equal(DateTime.Now.Date.ToString("d"), Text("cashPanel/date"));
+        string amount = Text("cashPanel/cash");
+        p.Fields("cashPanel", Name, Account, amount);
+        Assert.True(Shown("cashPanel/verifyingImage"));
+        p.Do("wait 5.5", "click cashPanel/proceedBtn");
+        Assert.False(Shown("cashPanel"));
+        return int.Parse(amount);
     }
 }

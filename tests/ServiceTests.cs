@@ -16,33 +16,6 @@ public class ServiceTests
         new[] { "tBillName", "tBillAccount", "tBillPayment", "tBillCurrent", "tBillAdjustment" },
     };
 
-    static float Fill(string name) => O(name).GetComponent<Image>().fillAmount;
-
-    /// <summary>Hands the printed slip to the customer at the counter and checks that the task ended.</summary>
-    public static void HandOver(Play p, string slip)
-    {
-        Assert.Equal(1f, Fill(slip));
-        int before = GameManager.customerNo;
-        p.Do($"drag {slip} {Customer}");
-        Assert.False(Shown(slip));
-        Assert.Equal(before + 1, GameManager.customerNo);
-        Assert.True(PlayerPrefs.GetInt("CoinsEarned") > 0);
-    }
-
-    /// <summary>Types the deposit form as shown and proceeds; returns the amount.</summary>
-    public static int Deposit(Play p)
-    {
-        p.Do("wait 2", "drag CashObject Computer");
-        Assert.Equal(Name, Text("custname"));
-        Assert.Equal(Account, Text("cashPanel/accNo"));
-        Assert.Equal(DateTime.Now.Date.ToString("d"), Text("cashPanel/date"));
-        string amount = Text("cashPanel/cash");
-        p.Fields("cashPanel", Name, Account, amount);
-        Assert.True(Shown("cashPanel/verifyingImage"));
-        p.Do("wait 5.5", "click cashPanel/proceedBtn");
-        Assert.False(Shown("cashPanel"));
-        return int.Parse(amount);
-    }
 
     /// <summary>Types the bill that the computer opened, as shown, and proceeds; returns the amount.</summary>
     static int Bill(Play p)
