@@ -41,13 +41,6 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable = true;
-        public Events.UnityEvent onClick { get; private set; } = new Events.UnityEvent();
-
-        internal override Component CloneFor()
-        {
-            var b = (Button)base.CloneFor();
-            b.onClick = new Events.UnityEvent();
-            return b;
-        }
+        public readonly Events.UnityEvent onClick = new Events.UnityEvent();
     }
 }

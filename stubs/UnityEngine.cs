@@ -25,13 +25,13 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
+        /// <summary>Copies a game object with its scripts and children.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
-            GameObject copy = source.Copy(null);
+            GameObject copy = (original as GameObject).Copy(null);
             copy.name += "(Clone)";
             copy.WakeTree();
-            return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
+            return copy as T;
         }
 
         /// <summary>Takes effect at the end of the frame, as in the engine.</summary>
@@ -178,7 +178,7 @@ namespace UnityEngine
 
     public sealed class Coroutine
     {
-        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        readonly IEnumerator routine;
         internal readonly MonoBehaviour owner;
         float wait;
         internal bool done;
@@ -186,29 +186,17 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            stack.Push(routine);
+            this.routine = routine;
         }
 
-        /// <summary>Lets dt seconds of scaled time pass, then runs the routine on to its next wait.</summary>
+        /// <summary>Lets dt seconds of scaled time pass, then runs the routine on to its next wait:
+        /// a WaitForSeconds, or the next frame for any other value.</summary>
         internal void Step(float dt)
         {
             wait -= dt;
-            if (wait > 1e-4f) return;
-            while (!done)
-            {
-                if (!owner.gameObject.activeInHierarchy || owner.destroyed) { done = true; return; }
-                IEnumerator top = stack.Peek();
-                if (!top.MoveNext())
-                {
-                    stack.Pop();
-                    done = stack.Count == 0;
-                    continue;
-                }
-                if (top.Current is WaitForSeconds w) { wait = w.seconds; return; }
-                if (top.Current is IEnumerator nested) { stack.Push(nested); continue; }
-                wait = 0;
-                return;
-            }
+            if (done || wait > 1e-4f) return;
+            if (!owner.gameObject.activeInHierarchy || owner.destroyed || !routine.MoveNext()) { done = true; return; }
+            wait = routine.Current is WaitForSeconds w ? w.seconds : 0;
         }
     }
 
@@ -358,8 +346,6 @@ namespace UnityEngine
         }
 
         internal IEnumerable<Transform> Tree() => new[] { this }.Concat(children.ToList().SelectMany(c => c.Tree()));
-
-        internal override Component CloneFor() => throw new InvalidOperationException("a transform is not copied");
     }
 
     public class RectTransform : Transform { }
