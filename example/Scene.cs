@@ -52,7 +52,7 @@ public static class Scene
         parent.transform.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).First(g => g.name == name);
 
     /// <summary>The keyboard, monitor, prompt and verify objects that every typing panel has.</summary>
-    static void Terminal(GameObject panel, Func<MonoBehaviour> script)
+    static void Terminal(GameObject panel, MonoBehaviour script)
     {
         Txt("monitorDisplay", panel);
         GameObject wrong = Txt("wrongText", panel);
@@ -60,11 +60,11 @@ public static class Scene
         wrong.SetActive(false);
         Img("promptMsg", panel, 0, 0, true);
         foreach (string n in new[] { "verifyObject", "verifyingImage", "verifiedImage", "blankImage", "dot1", "dot2", "dot3", "transBG" }) Img(n, panel);
-        Btn("proceedBtn", panel, () => Call(script(), "proceedBtnClick"), false);
-        Btn("backSpace", panel, () => Call(script(), "backSpaceClick"));
-        Btn("enter", panel, () => Call(script(), "Enter"));
-        Btn("space", panel, () => Call(script(), "spacebarClick"));
-        foreach (char c in Keys) { string k = c.ToString(); Btn(k, panel, () => Call(script(), "keyboardButtonsClick", k)); }
+        Btn("proceedBtn", panel, () => Call(script, "proceedBtnClick"), false);
+        Btn("backSpace", panel, () => Call(script, "backSpaceClick"));
+        Btn("enter", panel, () => Call(script, "Enter"));
+        Btn("space", panel, () => Call(script, "spacebarClick"));
+        foreach (char c in Keys) { string k = c.ToString(); Btn(k, panel, () => Call(script, "keyboardButtonsClick", k)); }
     }
 
     static void Call(object target, string method, params object[] args) => target.GetType().GetMethod(method).Invoke(target, args);
@@ -79,12 +79,12 @@ public static class Scene
         return panel;
     }
 
-    static GameObject CashTargets(GameObject panel, string prefix)
+    /// <summary>The "Cash"-tagged targets that take the notes of their names, and the amount's stacks.</summary>
+    static void CashTargets(GameObject panel, string prefix)
     {
         GameObject targets = Make("Targets", panel, 0, -100);
         for (int i = 0; i < NoteNames.Length; i++) Box(NoteNames[i], targets, i * 30 - 90, 0, true, true, "Cash");
         foreach (string a in new[] { "10", "20", "25", "50", "75", "100" }) Img(prefix + a, panel);
-        return targets;
     }
 
     /// <summary>Creates the scene, fills every field, then wakes the scripts as a scene load does.
@@ -96,8 +96,8 @@ public static class Scene
         TypingPanels.Clear();
 
         // Objects that stay shown.
-        GameObject manager = Make("GameManager", null, 0, 0, true, typeof(GameManager));
-        GameObject gameplay = Make("Gameplay", null, 0, 0, true, typeof(Gameplay));
+        Make("GameManager", null, 0, 0, true, typeof(GameManager));
+        Make("Gameplay", null, 0, 0, true, typeof(Gameplay));
         GameObject arrived = Make("CustomerArrived", null, 0, 0, true, typeof(CustomerArrived), typeof(AudioSource));
         GameObject drawerHost = Make("Drawer", null, 400, 400, true, typeof(Drawer), typeof(AudioSource));
         GameObject balanceHost = Make("BalanceScript", null, 0, 0, true, typeof(BalanceScript), typeof(AudioSource));
@@ -147,7 +147,7 @@ public static class Scene
         TypingPanels[chequePanel] = chequePanel.GetComponent<ChequeScene>();
         TypingPanels[billPanel] = billPanel.GetComponent<BillScript>();
         TypingPanels[balancePanel] = balanceHost.GetComponent<BalanceScript>();
-        foreach (var p in TypingPanels) { MonoBehaviour s = p.Value; Terminal(p.Key, () => s); }
+        foreach (var p in TypingPanels) Terminal(p.Key, p.Value);
         foreach (string n in new[] { "subTotalTxt", "totalTxt", "custname", "date", "cash", "accNo" }) Txt(n, cashPanel);
         foreach (string n in new[] { "customerName", "date", "cash", "accNo", "amountInWords" }) Txt(n, chequePanel);
         foreach (string n in new[] { "name", "account", "date" }) Txt(n, balancePanel);
