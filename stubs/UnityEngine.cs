@@ -190,12 +190,13 @@ namespace UnityEngine
         }
 
         /// <summary>Lets dt seconds of scaled time pass, then runs the routine on to its next wait:
-        /// a WaitForSeconds, or the next frame for any other value.</summary>
+        /// a WaitForSeconds, or the next frame for any other value. Hiding or destroying the owner
+        /// marks it done (Engine.StopCoroutinesOfInactive).</summary>
         internal void Step(float dt)
         {
             wait -= dt;
             if (done || wait > 1e-4f) return;
-            if (!owner.gameObject.activeInHierarchy || owner.destroyed || !routine.MoveNext()) { done = true; return; }
+            if (!routine.MoveNext()) { done = true; return; }
             wait = routine.Current is WaitForSeconds w ? w.seconds : 0;
         }
     }
@@ -272,7 +273,7 @@ namespace UnityEngine
             Time.time += scaled;
             foreach (GameObject go in objects.ToList())
                 foreach (var c in go.components.OfType<Behaviour>().ToList())
-                    if (!c.started && c.awake && c.enabled && go.activeInHierarchy && !go.destroyed) { c.started = true; Call(c, "Start"); }
+                    if (!c.started && c.awake && c.enabled && go.activeInHierarchy) { c.started = true; Call(c, "Start"); }
             Triggers();
             foreach (Invoke i in invokes.ToList())
                 if (invokes.Contains(i) && i.due <= Time.time + 1e-4f)
