@@ -80,9 +80,11 @@ public class cashCounterMachineScript : MonoBehaviour
 		// A value of 1 stops the machine after counting: game time freezes until the service popup
 		// is handled.
 		if(GameManager.levelNo%3==0 && GameManager.randomForMachine==1){
+			GameManager.randomForMachine=-1;
 			recieptMachine.gameObject.GetComponent<Image>().sprite=slipMachine[0];
 			Time.timeScale=0;
 			servicePopupOnSlipMachine.gameObject.SetActive(true);
+			deactiveNotes();
 		}else{
 			StartCoroutine(slipAnim());
 		}

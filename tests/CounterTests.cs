@@ -113,13 +113,20 @@ public class CounterTests
         HandOver(p, "DepositCashSlip");
     }
 
-    [Fact]
-    public void SlipPrinterBreaksOnClosingTheDrawerAndStopsTimeUntilRepaired()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void SlipPrinterBreaksOnceAfterTheDrawerOrCountAndStopsTimeUntilRepaired(bool countingMachine)
     {
-        var p = new Play(level: 3, tasks: new[] { 3 });
+        var p = new Play(level: 3, machines: countingMachine, tasks: new[] { new[] { 3 }, new[] { 3 } });
         GameManager.randomForMachine = 1;
-        int amount = Deposit(p);
-        p.Do("click drawer").Pay("drawerPanel", amount).Do("click drawerPanel/okBtn", "wait 2");
+        void Serve()
+        {
+            int amount = Deposit(p);
+            if (countingMachine) p.Do("drag CashGiven CashCountingMachine", "wait 4.5");
+            else p.Do("click drawer").Pay("drawerPanel", amount).Do("click drawerPanel/okBtn", "wait 2");
+        }
+        Serve();
         Assert.Equal("slipMachineBroken", Sprite("recieptMachine"));
         Assert.Equal(0, Time.timeScale);
         Assert.True(Shown("servicePopupOnSlipMachine"));
@@ -132,6 +139,10 @@ public class CounterTests
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("slipMachine", Sprite("recieptMachine"));
         Assert.Equal("5", Text("coinsText"));
+        HandOver(p, "DepositCashSlip");
+        // The next cash is taken, counted and printed without a second break.
+        Serve();
+        Assert.Equal("slipMachine", Sprite("recieptMachine"));
         HandOver(p, "DepositCashSlip");
     }
 
