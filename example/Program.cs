@@ -1,6 +1,6 @@
 // The start program: loads the bank counter scene and plays it from the player's actions, read one
 // a line from standard input, running one frame of 1/50 s of game time after each.
-// Usage: LEVEL [SEED] [machines]
+// Usage: LEVEL [SEED] [machines | ChequeScanner BillScanner CashCountingMachine]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,25 +19,27 @@ public class Program
     public static int Main(string[] args)
     {
         int level = 1;
-        if (args.Length > 0 && !int.TryParse(args[0], out level))
+        // timeArray holds a patience for each of the game's levels, 1 to 18.
+        if (args.Length > 0 && (!int.TryParse(args[0], out level) || level < 1 || level >= GameManager.timeArray.Length))
         {
-            Console.Error.WriteLine("usage: LEVEL [SEED] [machines]");
+            Console.Error.WriteLine("usage: LEVEL(1-18) [SEED] [machines | ChequeScanner BillScanner CashCountingMachine]");
             return 2;
         }
         int seed = 0;
         bool seeded = args.Length > 1 && int.TryParse(args[1], out seed);
-        Program game = Start(level, seeded ? seed : (int?)null, args.Contains("machines"), Console.Out);
+        Program game = Start(level, seeded ? seed : (int?)null, args, Console.Out);
         string line;
         while ((line = Console.ReadLine()) != null) game.Do(line);
         return 0;
     }
 
-    /// <summary>Sets the level as the level menu would, loads the scene and runs its first frame.</summary>
-    public static Program Start(int level, int? seed, bool machines, TextWriter output)
+    /// <summary>Sets the level as the level menu would, loads the scene with the machines that the
+    /// words name (all three for "machines") and runs its first frame.</summary>
+    public static Program Start(int level, int? seed, string[] words, TextWriter output)
     {
         GameManager.levelNo = level;
         if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
-        Scene.Load(machines);
+        Scene.Load(words.Contains("machines") ? Scene.Machines : words);
         var game = new Program(output);
         game.Frame();
         return game;

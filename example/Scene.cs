@@ -13,6 +13,9 @@ public static class Scene
     static readonly string[] NoteNames = { "$1", "$2", "$5", "$10", "$20", "$50", "$100" };
     static readonly Vector3[] NotePositions = { new Vector3(0, 0), new Vector3(0, 0), new Vector3(0, 15), new Vector3(-19, 0), new Vector3(47, 43), new Vector3(25, 19), new Vector3(0, 0) };
 
+    /// <summary>The machines that may stand on the counter, by scene name.</summary>
+    public static readonly string[] Machines = { "ChequeScanner", "BillScanner", "CashCountingMachine" };
+
     /// <summary>The typing panels, and the script that each one's keys call.</summary>
     public static readonly Dictionary<GameObject, MonoBehaviour> TypingPanels = new Dictionary<GameObject, MonoBehaviour>();
 
@@ -88,8 +91,8 @@ public static class Scene
     }
 
     /// <summary>Creates the scene, fills every field, then wakes the scripts as a scene load does.
-    /// With machines, the cheque scanner, bill scanner and counting machine stand on the counter.</summary>
-    public static void Load(bool machines)
+    /// Of the cheque scanner, bill scanner and counting machine, those named in machines stand on the counter.</summary>
+    public static void Load(string[] machines)
     {
         Engine.Reset();
         Engine.Loading = true;
@@ -109,9 +112,9 @@ public static class Scene
 
         // Machines.
         GameObject computer = Box("Computer", null, -250, 0, true, true, "Computer");
-        GameObject chequeScanner = Box("ChequeScanner", null, -250, 100, machines, false, "Scanner");
-        GameObject billScanner = Box("BillScanner", null, -250, 200, machines, false, "BillScanner");
-        GameObject countingMachine = Box("CashCountingMachine", null, -250, -100, machines, false, "Counting");
+        GameObject chequeScanner = Box("ChequeScanner", null, -250, 100, machines.Contains("ChequeScanner"), false, "Scanner");
+        GameObject billScanner = Box("BillScanner", null, -250, 200, machines.Contains("BillScanner"), false, "BillScanner");
+        GameObject countingMachine = Box("CashCountingMachine", null, -250, -100, machines.Contains("CashCountingMachine"), false, "Counting");
         GameObject receipt = Img("recieptMachine", null, 250, 0, true);
         computer.GetComponent<Image>().sprite = new Sprite("computer");
         chequeScanner.GetComponent<Image>().sprite = new Sprite("chequeScanner");

@@ -12,6 +12,12 @@ public class Gameplay : MonoBehaviour
     int customersServed;
     float totalHealth;
 
+    // The coins saved by earlier plays are shown from the start, so a repair's cost can be weighed.
+    void Start()
+    {
+        coinsText.text = PlayerPrefs.GetInt("CoinsEarned").ToString();
+    }
+
     // A finished task earns coins for the patience left: a full bar gives 10.
     public void TaskComplete(float health)
     {

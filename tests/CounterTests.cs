@@ -73,7 +73,7 @@ public class CounterTests
     [InlineData(3, 2, "BillObject", "BillScanner", "fixitBtn4", "fixBillPopup", "billScanner", "hintTowardsBillScanner", "billUpper")]
     public void MachineBreaksOnItsDropAndIsRepairedWithCoins(int dead, int task, string item, string machine, string fix, string popup, string sprite, string hint, string works)
     {
-        var p = new Play(level: 3, machines: true, tasks: new[] { task });
+        var p = new Play(level: 3, machines: "machines", tasks: new[] { task });
         GameManager.randomForMachine = 0;
         GameManager.randomForDeadMachine = dead;
         p.Do("wait 2", $"drag {item} {machine}");
@@ -98,7 +98,7 @@ public class CounterTests
     [Fact]
     public void CountingMachineBreaksOnTheCashAndIsRepairedWithCoins()
     {
-        var p = new Play(level: 3, machines: true, tasks: new[] { 3 });
+        var p = new Play(level: 3, machines: "machines", tasks: new[] { 3 });
         GameManager.randomForMachine = 0;
         GameManager.randomForDeadMachine = 2;
         Deposit(p);
@@ -114,16 +114,16 @@ public class CounterTests
     }
 
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void SlipPrinterBreaksOnceAfterTheDrawerOrCountAndStopsTimeUntilRepaired(bool countingMachine)
+    [InlineData("")]
+    [InlineData("CashCountingMachine")]
+    public void SlipPrinterBreaksOnceAfterTheDrawerOrCountAndStopsTimeUntilRepaired(string machines)
     {
-        var p = new Play(level: 3, machines: countingMachine, tasks: new[] { new[] { 3 }, new[] { 3 } });
+        var p = new Play(level: 3, machines: machines, tasks: new[] { new[] { 3 }, new[] { 3 } });
         GameManager.randomForMachine = 1;
         void Serve()
         {
             int amount = Deposit(p);
-            if (countingMachine) p.Do("drag CashGiven CashCountingMachine", "wait 4.5");
+            if (machines != "") p.Do("drag CashGiven CashCountingMachine", "wait 4.5");
             else p.Do("click drawer").Pay("drawerPanel", amount).Do("click drawerPanel/okBtn", "wait 2");
         }
         Serve();

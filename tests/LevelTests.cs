@@ -46,8 +46,10 @@ public class LevelTests
     public void CoinsForPatienceLeftAndTheLevelResult()
     {
         new Play();
-        var gameplay = O("Gameplay").GetComponent<Gameplay>();
         PlayerPrefs.SetInt("CoinsEarned", 5);
+        Program.Start(1, 1, new string[0], TextWriter.Null);
+        Assert.Equal("5", Text("coinsText"));
+        var gameplay = O("Gameplay").GetComponent<Gameplay>();
         gameplay.TaskComplete(0.76f);
         Assert.Equal(13, PlayerPrefs.GetInt("CoinsEarned"));
         Assert.Equal("13", Text("coinsText"));

@@ -15,10 +15,11 @@ public class Play
     readonly Program game;
 
     /// <summary>Each array in tasks replaces the task codes of the queued customer of that index.</summary>
-    public Play(int level = 1, bool machines = false, int seed = 1, params int[][] tasks)
+    /// <summary>machines: the start command's words for the machines on the counter.</summary>
+    public Play(int level = 1, string machines = "", int seed = 1, params int[][] tasks)
     {
         PlayerPrefs.DeleteAll();
-        game = Program.Start(level, seed, machines, Out);
+        game = Program.Start(level, seed, machines.Split(' '), Out);
         for (int i = 0; i < tasks.Length; i++)
         {
             GameManager.AllCustomersTasks[i] = tasks[i].ToList();

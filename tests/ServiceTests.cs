@@ -146,7 +146,7 @@ public class ServiceTests
     [Fact]
     public void ChequeScanner()
     {
-        var p = new Play(machines: true, tasks: new[] { 1 });
+        var p = new Play(machines: "machines", tasks: new[] { 1 });
         p.Do("wait 2");
         Assert.True(Shown("hintTowardsChequeScanner"));
         p.Do("drag ChequeObject Computer");
@@ -164,7 +164,7 @@ public class ServiceTests
     [Fact]
     public void BillScanner()
     {
-        var p = new Play(machines: true, tasks: new[] { 2 });
+        var p = new Play(machines: "machines", tasks: new[] { 2 });
         p.Do("wait 2", "drag BillObject BillScanner", "wait 8.5");
         string bill = new[] { "scannedElectricityBill", "scannedGasBill", "scannedTelephoneBill" }[GameManager.billNo];
         Assert.True(Shown(bill));
@@ -181,9 +181,9 @@ public class ServiceTests
     [InlineData(2, "CashGivenForBill", "BillPaySlip")]
     public void CountingMachine(int task, string cash, string slip)
     {
-        var p = new Play(machines: true, tasks: new[] { task });
         // A counter with the counting machine and no bill scanner, so that a bill is typed.
-        O("BillScanner").SetActive(false);
+        var p = new Play(machines: "CashCountingMachine", tasks: new[] { task });
+        Assert.False(Shown("BillScanner"));
         if (task == 3) Deposit(p);
         else Bill(p.Do("wait 2", "drag BillObject Computer"));
         Assert.True(Shown("hintTowardCashMachine"));
