@@ -14,8 +14,8 @@ public class Play
     public readonly StringWriter Out = new StringWriter();
     readonly Program game;
 
-    /// <summary>Each array in tasks replaces the task codes of the queued customer of that index.</summary>
-    /// <summary>machines: the start command's words for the machines on the counter.</summary>
+    /// <summary>machines: the start command's words for the machines on the counter. Each array in
+    /// tasks replaces the task codes of the queued customer of that index.</summary>
     public Play(int level = 1, string machines = "", int seed = 1, params int[][] tasks)
     {
         PlayerPrefs.DeleteAll();
