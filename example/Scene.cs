@@ -280,7 +280,7 @@ public static class Scene
         Set(chequePanel.GetComponent<ChequeScene>(), new Dictionary<string, object> { ["sounds"] = Clips(), ["dots"] = Kids(chequePanel, "dot1", "dot2", "dot3") });
         Set(balanceHost.GetComponent<BalanceScript>(), new Dictionary<string, object>
         {
-            ["sounds"] = Clips(), ["dots"] = Kids(balancePanel, "dot1", "dot2", "dot3"), ["customers"] = customers, ["slipMachine"] = slipMachine, ["balanceSlip"] = balanceSlip,
+            ["sounds"] = Clips(), ["dots"] = Kids(balancePanel, "dot1", "dot2", "dot3"), ["customers"] = customers, ["slipMachine"] = slipMachine.Reverse().ToArray(), ["balanceSlip"] = balanceSlip,
         });
         Set(Find("CustomerSlip").GetComponent<CustomerSlipCollision>(), new Dictionary<string, object> { ["ticks"] = ticks, ["taskReq"] = taskReq });
 

@@ -231,10 +231,8 @@ public class BalanceScript : MonoBehaviour {
 
 	public void spacebarClick()
 	{
-		// Spaces skip the match check. counter moves past the space, so the next key is compared
-		// with the following character.
-		monitorDisplay.gameObject.GetComponent<Text>().text += " ";
-		counter++;
+		// A space is checked like any other key against the expected character.
+		keyboardButtonsClick(" ");
 	}
 
 	public void Enter()
@@ -293,6 +291,7 @@ public class BalanceScript : MonoBehaviour {
 		dots[2].gameObject.SetActive(false);
 		verifyingImage.gameObject.SetActive(false);
 		verifiedImage.gameObject.SetActive(true);
+		yield return new WaitForSeconds(1f);
 		verifiedImage.gameObject.SetActive(false);
 		verifyObject.gameObject.SetActive(false);
 		blankImage.gameObject.SetActive(true);
@@ -307,13 +306,16 @@ public class BalanceScript : MonoBehaviour {
 	{
 		if(GameManager.levelNo % 3 == 0 && GameManager.randomForMachine == 1)
 		{
-			if(GameManager.randomForMachine == 0)
+			if(GameManager.randomForMachine == 1)
 			{
 				GameManager.randomForMachine = -1;
 				balancePanel.gameObject.SetActive(false);
 				recieptMachine.gameObject.GetComponent<Image>().sprite = slipMachine[0];
 				Time.timeScale = 0;
 				servicePopupOnSlipMachine.gameObject.SetActive(true);
+				// The counter is left as after any proceed; the slip is printed by the repair
+				// (Drawer.FixSlipScannerByCoins).
+				balanceSlipAnimContinue();
 			}
 			else
 			{
@@ -335,7 +337,10 @@ public class BalanceScript : MonoBehaviour {
 		// Re-enables the customer's collider so the finished slip can be handed over.
 		customers[temp].gameObject.GetComponent<BoxCollider2D>().enabled = true;
 		balancePanel.gameObject.SetActive(false);
-		StartCoroutine (balanceSlipAnim());
+		if(Time.timeScale != 0)
+		{
+			StartCoroutine (balanceSlipAnim());
+		}
 	}
 
 	public void ResetINformation() {

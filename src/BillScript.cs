@@ -273,7 +273,7 @@ public class BillScript : MonoBehaviour
         // clips.
         aud.PlayOneShot(sounds[1]);
         // isCheck is a lock: while it is true no key is checked. This covers the wrong-key flash
-        // and everything after the adjustment is accepted, until RandomBill clears it.
+        // and everything after the bill's last field is accepted, until RandomBill clears it.
         if (!isCheck)
         {
             //to check if enter bool is enabled
@@ -526,11 +526,9 @@ public class BillScript : MonoBehaviour
     }
     public void spacebarClick()
     {
-        // The space is not compared with the expected character. counter still moves on so the
-        // next key is checked one position later. For "Ann Lee", counter goes from 3 to 4 and the
-        // next key is checked against "L".
-        monitorDisplay.gameObject.GetComponent<Text>().text += " ";
-        counter++;
+        // The space is compared with the expected character like any other key. For "Ann Lee",
+        // counter goes from 3 to 4 and the next key is checked against "L".
+        keyboardButtonsClick(" ");
     }
 
     public void Enter()
@@ -603,6 +601,7 @@ public class BillScript : MonoBehaviour
                 // more field, the adjustment. The previous reading is shown but never typed.
                 if (GameManager.billNo == 0 || GameManager.billNo == 1)
                 {
+                    isCheck = true;
                     infoCounter = 0;
 
                     //set prompt msg to the next text

@@ -245,8 +245,7 @@ public class ChequeScene : MonoBehaviour
     }
     public void spacebarClick() 
     {
-        monitorDisplay.gameObject.GetComponent<Text>().text += " ";
-        counter++;
+        keyboardButtonsClick(" ");
     }
     public void Enter() 
     {

@@ -218,12 +218,10 @@ public class DepositScript : MonoBehaviour
         }
     }
     /// <summary>
-    /// Appends a space and advances counter without comparing it to the expected text or checking
-    /// the keyboard lock.
+    /// A space is checked like any other key against the expected text.
     /// </summary>
     public void spacebarClick() {
-        monitorDisplay.gameObject.GetComponent<Text>().text = monitorDisplay.gameObject.GetComponent<Text>().text + " ";
-        counter++;
+        keyboardButtonsClick(" ");
     }
     /// <summary>
     /// Each stage nulls its own string on success, which lets the next Enter fall through to the

@@ -51,9 +51,8 @@ public class Drawer : MonoBehaviour
                 // stays -1.
                 GameManager.randomForMachine = -1;
                 recieptMachine.gameObject.GetComponent<Image>().sprite = slipMachine[1];
-                // Pausing time also stalls the slip coroutine started below, because
-                // WaitForSeconds runs on scaled time. Printing resumes only when time is set back
-                // to 1.
+                // While time is paused no slip is printed below: FixSlipScannerByCoins prints it
+                // once the machine is repaired.
                 Time.timeScale = 0;
                 servicePopupOnSlipMachine.gameObject.SetActive(true);
             }
@@ -68,7 +67,10 @@ public class Drawer : MonoBehaviour
         drawer.gameObject.SetActive(false);
         drawerPanel.gameObject.SetActive(false);
         customers[temp].gameObject.GetComponent<BoxCollider2D>().enabled = true;
-        StartCoroutine(SlipAnim());
+        if (Time.timeScale != 0)
+        {
+            StartCoroutine(SlipAnim());
+        }
 
     }
     /// <summary>
@@ -129,12 +131,15 @@ public class Drawer : MonoBehaviour
         drawer.gameObject.SetActive(false);
         hintTowardsCashBill.gameObject.SetActive(false);
         customers[temp].gameObject.GetComponent<BoxCollider2D>().enabled = true;
-        StartCoroutine(billSlipAnim());
+        if (Time.timeScale != 0)
+        {
+            StartCoroutine(billSlipAnim());
+        }
     }
 
     /// <summary>
-    /// Waits one second, fills the slip in ten 0.1 steps about 0.09 s apart, then hides it a second
-    /// later.
+    /// Waits one second, fills the slip in ten 0.1 steps about 0.09 s apart, then keeps it out
+    /// until it has been handed over.
     /// </summary>
     IEnumerator balanceSlipAnim()
     {
@@ -147,7 +152,11 @@ public class Drawer : MonoBehaviour
         }
         balanceSlip.gameObject.GetComponent<BoxCollider2D>().enabled = true;
         hintTowardsCustomer.gameObject.SetActive(true);
-        yield return new WaitForSeconds(1);
+        // Waits for the slip to be handed to the customer (CashDragToCustomer hides it).
+        while (balanceSlip.gameObject.activeInHierarchy)
+        {
+            yield return null;
+        }
         particleOnSlipMachine.gameObject.SetActive(false);
         balanceSlip.gameObject.SetActive(false);
         // Resetting to empty makes the next balance print start from zero. Image keeps fillAmount
@@ -167,7 +176,7 @@ public class Drawer : MonoBehaviour
         hintTowardsCustomer.gameObject.SetActive(true);
         gameObject.tag = "Move";
         particleOnSlipMachine.gameObject.SetActive(false);
-        iTween.MoveTo(gameObject, iTween.Hash("poition", new Vector3(-113, 27, 0), "time", 1, "islocal", true, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(-113, 27, 0), "time", 1, "islocal", true, "easetype", iTween.EaseType.linear));
        
     }
     IEnumerator billSlipAnim()
@@ -184,7 +193,7 @@ public class Drawer : MonoBehaviour
         cashForBill.gameObject.SetActive(false);
         gameObject.tag = "Move";
         particleOnSlipMachine.gameObject.SetActive(false);
-        iTween.MoveTo(gameObject, iTween.Hash("poition", new Vector3(-113, 27, 0), "time", 1, "islocal", true, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(-113, 27, 0), "time", 1, "islocal", true, "easetype", iTween.EaseType.linear));
     }
     /// <summary>
     /// Closing the cheque drawer prints no slip and skips the machine-break check. Instead it

@@ -13,7 +13,7 @@ public class CounterTests
 
     /// <summary>Serves a balance inquiry up to the printed slip.</summary>
     static Play Balance(Play p) =>
-        p.Do("wait 2", "drag BalanceObject Computer").Fields("balancePanel", Account, Name).Do("wait 7.6", "click balancePanel/proceedBtn", "wait 1");
+        p.Do("wait 2", "drag BalanceObject Computer").Fields("balancePanel", Account, Name).Do("wait 8.6", "click balancePanel/proceedBtn", "wait 1");
 
     [Fact]
     public void QueueServesEachCustomerThenEndsTheLevel()
@@ -114,14 +114,20 @@ public class CounterTests
     }
 
     [Theory]
-    [InlineData("")]
-    [InlineData("CashCountingMachine")]
-    public void SlipPrinterBreaksOnceAfterTheDrawerOrCountAndStopsTimeUntilRepaired(string machines)
+    [InlineData(3, "", "DepositCashSlip")]
+    [InlineData(3, "CashCountingMachine", "DepositCashSlip")]
+    [InlineData(0, "", "BalanceSlip")]
+    public void SlipPrinterBreaksOnceAfterTheDrawerCountOrInquiryAndStopsTimeUntilRepaired(int task, string machines, string slip)
     {
-        var p = new Play(level: 3, machines: machines, tasks: new[] { new[] { 3 }, new[] { 3 } });
+        var p = new Play(level: 3, machines: machines, tasks: new[] { new[] { task }, new[] { task } });
         GameManager.randomForMachine = 1;
         void Serve()
         {
+            if (task == 0)
+            {
+                Balance(p);
+                return;
+            }
             int amount = Deposit(p);
             if (machines != "") p.Do("drag CashGiven CashCountingMachine", "wait 4.5");
             else p.Do("click drawer").Pay("drawerPanel", amount).Do("click drawerPanel/okBtn", "wait 2");
@@ -130,20 +136,23 @@ public class CounterTests
         Assert.Equal("slipMachineBroken", Sprite("recieptMachine"));
         Assert.Equal(0, Time.timeScale);
         Assert.True(Shown("servicePopupOnSlipMachine"));
-        Assert.True(O("DepositCashSlip").GetComponent<Image>().fillAmount < 1);
+        Assert.True(O(slip).GetComponent<Image>().fillAmount < 1);
         PlayerPrefs.SetInt("CoinsEarned", 39);
         p.Do("click servicePopupOnSlipMachine/pay", "wait 2");
         Assert.Equal(0, Time.timeScale);
         PlayerPrefs.SetInt("CoinsEarned", 45);
-        p.Do("click servicePopupOnSlipMachine/pay", "wait 1.5");
+        // The repair prints the slip once, so it is not full half a second in.
+        p.Do("click servicePopupOnSlipMachine/pay", "wait 0.5");
+        Assert.True(O(slip).GetComponent<Image>().fillAmount < 1);
+        p.Do("wait 2.5");
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("slipMachine", Sprite("recieptMachine"));
         Assert.Equal("5", Text("coinsText"));
-        HandOver(p, "DepositCashSlip");
-        // The next cash is taken, counted and printed without a second break.
+        HandOver(p, slip);
+        // The next customer is taken and printed for without a second break.
         Serve();
         Assert.Equal("slipMachine", Sprite("recieptMachine"));
-        HandOver(p, "DepositCashSlip");
+        HandOver(p, slip);
     }
 
     [Fact]

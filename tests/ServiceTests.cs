@@ -66,6 +66,8 @@ public class ServiceTests
         p.Do("click drawerPanel/okBtn", "wait 1.5");
         Assert.False(Shown("drawerPanel"));
         HandOver(p, "DepositCashSlip");
+        p.Do("wait 0.5");
+        Assert.Equal("(-113, 27, 0)", O("Drawer").transform.localPosition.ToString());
     }
 
     [Theory]
@@ -93,6 +95,9 @@ public class ServiceTests
         p.Do("type " + first[1], $"click {panel}/backSpace");
         Assert.Equal(first[..1], Text(display));
         p.Do("type " + first[1..]);
+        Assert.Equal(first, Text(display));
+        // A space where none is expected is a wrong key like any other.
+        p.Do($"click {panel}/space", "wait 0.8");
         Assert.Equal(first, Text(display));
         p.Do($"click {panel}/enter");
         Assert.True(string.IsNullOrEmpty(Text(display)));
@@ -136,7 +141,7 @@ public class ServiceTests
         var p = new Play(tasks: new[] { 0 });
         p.Do("wait 2", "drag BalanceObject Computer").Fields("balancePanel", Account, Name).Do("wait 1.6");
         Assert.True(Shown("balancePanel/verifyingImage"));
-        p.Do("wait 4");
+        p.Do("wait 5");
         Assert.Contains(Text("balancePanel/monitorDisplay"), GameManager.balance.Select(b => "Balance is " + b));
         p.Do("wait 2", "click balancePanel/proceedBtn", "wait 1");
         Assert.False(Shown("balancePanel"));
