@@ -122,6 +122,8 @@ public static class Scene
         countingMachine.GetComponent<Image>().sprite = new Sprite("countingMachine");
         Sprite[] slipMachine = Sprites("slipMachine", "slipMachineBroken");
         receipt.GetComponent<Image>().sprite = slipMachine[0];
+        // BalanceScript and cashCounterMachineScript show slipMachine[0] when the printer breaks.
+        Sprite[] slipMachineBrokenFirst = slipMachine.Reverse().ToArray();
 
         // Customers, hidden at the door, each with its patience bar as child 1.
         GameObject[] customers = new GameObject[6];
@@ -259,7 +261,7 @@ public static class Scene
         foreach (GameObject given in new[] { cashGiven, cashForBill })
             Set(given.GetComponent<cashCounterMachineScript>(), new Dictionary<string, object>
             {
-                ["hintTowardsCounterMachine"] = Find("hintTowardCashMachine"), ["serviceObject"] = Find("fixitBtn3"), ["customers"] = customers, ["slipMachine"] = slipMachine.Reverse().ToArray(),
+                ["hintTowardsCounterMachine"] = Find("hintTowardCashMachine"), ["serviceObject"] = Find("fixitBtn3"), ["customers"] = customers, ["slipMachine"] = slipMachineBrokenFirst,
                 ["depositSlip"] = depositSlip, ["billSlip"] = billSlip,
             });
         Set(drawerScript, new Dictionary<string, object>
@@ -280,7 +282,7 @@ public static class Scene
         Set(chequePanel.GetComponent<ChequeScene>(), new Dictionary<string, object> { ["sounds"] = Clips(), ["dots"] = Kids(chequePanel, "dot1", "dot2", "dot3") });
         Set(balanceHost.GetComponent<BalanceScript>(), new Dictionary<string, object>
         {
-            ["sounds"] = Clips(), ["dots"] = Kids(balancePanel, "dot1", "dot2", "dot3"), ["customers"] = customers, ["slipMachine"] = slipMachine.Reverse().ToArray(), ["balanceSlip"] = balanceSlip,
+            ["sounds"] = Clips(), ["dots"] = Kids(balancePanel, "dot1", "dot2", "dot3"), ["customers"] = customers, ["slipMachine"] = slipMachineBrokenFirst, ["balanceSlip"] = balanceSlip,
         });
         Set(Find("CustomerSlip").GetComponent<CustomerSlipCollision>(), new Dictionary<string, object> { ["ticks"] = ticks, ["taskReq"] = taskReq });
 

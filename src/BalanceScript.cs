@@ -304,7 +304,7 @@ public class BalanceScript : MonoBehaviour {
 
 	public void proceedBtnClick()
 	{
-		if(GameManager.levelNo % 3 == 0 && GameManager.randomForMachine == 1)
+		if(GameManager.levelNo % 3 == 0)
 		{
 			if(GameManager.randomForMachine == 1)
 			{
